@@ -74,8 +74,8 @@ public class simple_scale : MonoBehaviour {
 		}
 		
 		// With defScale.x 2 and _limit 10, x runs 1.8 to 2.2.
-		maxScale = new Vector3(defScale.x+defScale.x*_limit/100,defScale.y+defScale.y*_limitY/100,defScale.z);
-		minScale = new Vector3(defScale.x-defScale.x*_limit/100,defScale.y-defScale.y*_limitY/100,defScale.z);
+		maxScale = new Vector3(defScale.x+defScale.x*_limitX/100,defScale.y+defScale.y*_limitY/100,defScale.z);
+		minScale = new Vector3(defScale.x-defScale.x*_limitX/100,defScale.y-defScale.y*_limitY/100,defScale.z);
 		
 		scaleState = true;
 	}

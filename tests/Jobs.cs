@@ -161,8 +161,10 @@ public class Jobs {
 		Assert.Equal(3, mover.position.y);
 	}
 	
+	// With scale_x off, x keeps its start scale 2: both bounds are 2.
 	[Theory]
 	[InlineData(true, 1.8f, 2.2f)]
+	[InlineData(false, 2f, 2f)]
 	public void PulserPulsesAroundStartScale(bool scaleX, float low, float high) {
 		simple_scale pulser = GameObject.Find("pulser").GetComponent<simple_scale>();
 		pulser.scale_x = scaleX;
