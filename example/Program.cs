@@ -17,7 +17,7 @@ public static class Program {
 		return Enumerable.Range(0, count).Select(i => new Texture { name = name + i }).ToArray();
 	}
 	
-	static AudioSource Music(GameObject g, string clip) {
+	static AudioSource AddAudio(GameObject g, string clip) {
 		AudioSource a = g.AddComponent<AudioSource>();
 		a.clip = new AudioClip { name = clip };
 		return a;
@@ -39,15 +39,15 @@ public static class Program {
 		tile.audioClip = Enumerable.Range(0, 6).Select(i => new AudioClip { name = "clip" + i }).ToArray();
 		tile.sound = soundIcon;
 		
-		Music(Make("title", 5, 14), "titleMusic").Play();
-		Music(Make("boardBG", 5, 0), "boardMusic").Play();
+		AddAudio(Make("title", 5, 14), "titleMusic").Play();
+		AddAudio(Make("boardBG", 5, 0), "boardMusic").Play();
 		Make("cat", 3, 6);
 		
 		GameObject candy = Make("candy", 0, 0, false);
 		candy.AddComponent<Renderer>().material.mainTexture = new Texture { name = "candy" };
 		GameObject popup = Make("scoreFlash", 0, 0, false);
 		popup.AddComponent<TextMesh>();
-		Music(popup, "scoreSound");
+		AddAudio(popup, "scoreSound");
 		scoreFlash flash = popup.AddComponent<scoreFlash>();
 		flash.star = Make("star", 0, 0, false);
 		flash.cateffect = Make("cateffect", 0, 0, false);
