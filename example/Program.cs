@@ -100,7 +100,8 @@ public static class Program {
 				line += " texture " + m.mainTexture?.name + " offset " + Show(m.mainTextureOffset.x, m.mainTextureOffset.y);
 			}
 			if(g.audio != null && g.audio.isPlaying) { line += " playing " + g.audio.clip?.name; }
-			if(g.GetComponent<TextMesh>() != null) { line += " text \"" + g.GetComponent<TextMesh>().text + "\""; }
+			TextMesh mesh = g.GetComponent<TextMesh>();
+			if(mesh != null) { line += " text \"" + mesh.text + "\""; }
 			Console.WriteLine(line);
 		}
 	}
