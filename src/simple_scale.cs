@@ -54,10 +54,10 @@ public class simple_scale : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(waitTime);
 		
-		_posSet();
+		_scaleSet();
 	}
 	
-	void _posSet()
+	void _scaleSet()
 	{
 		if(scale_x)
 		{
