@@ -12,7 +12,7 @@ public class scoreFlash : MonoBehaviour {
 	public GameObject candyCopy;
 	GameObject candy;
 	Vector3 tarCandyPos;
-	Vector3 tarCandyPos2;
+	Vector3 catEffectPos;
 	public Texture[] candyTxt;
 	
 	Vector3 tarPos;
@@ -52,15 +52,13 @@ public class scoreFlash : MonoBehaviour {
 			
 			if(clickbtnID == 3)
 			{
-				float dist1 = Vector3.Distance(candy.transform.position, tarCandyPos);
-				
 				// The 0.5 threshold ends the eased approach; only the cat path destroys early,
 				// other candies rely on the 2-second timer.
-				if(dist1 < 0.5f)
+				if(Vector3.Distance(candy.transform.position, tarCandyPos) < 0.5f)
 				{
 					bgObj.GetComponent<tile_BG>().soundPlay(3);
 					moveCandyState = false;
-					Instantiate(cateffect, tarCandyPos2, transform.rotation);
+					Instantiate(cateffect, catEffectPos, transform.rotation);
 					Destroy(candy);
 				}
 			}
@@ -82,7 +80,7 @@ public class scoreFlash : MonoBehaviour {
 			tarCandyPos = new Vector3(catPos.x,catPos.y - 0.8f,catPos.z);
 			
 			// One unit further along z than the candy target, for the cat effect.
-			tarCandyPos2 = new Vector3(catPos.x,catPos.y - 0.8f,catPos.z+1);
+			catEffectPos = new Vector3(catPos.x,catPos.y - 0.8f,catPos.z+1);
 		}
 		else{
 		tarCandyPos = new Vector3(candy.transform.position.x,candy.transform.position.y-3,candy.transform.position.z);
