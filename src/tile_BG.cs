@@ -11,7 +11,7 @@ public class tile_BG : MonoBehaviour {
 	/// <summary>
 	/// Offset grows 0.002 per frame, so scroll speed follows frame rate.
 	/// </summary>
-	float floatSet = -0.1f;
+	float scrollOffset = -0.1f;
 	
 	void Start () {
 		// Upper bound is exclusive, so any entry may be picked.
@@ -22,8 +22,8 @@ public class tile_BG : MonoBehaviour {
 	void Update () {
 		if(tileState)
 		{
-		floatSet +=0.002f;
-		renderer.material.mainTextureOffset = new Vector2(floatSet,floatSet);
+		scrollOffset +=0.002f;
+		renderer.material.mainTextureOffset = new Vector2(scrollOffset,scrollOffset);
 		}
 	}
 	
