@@ -17,7 +17,7 @@ public class simple_move : MonoBehaviour {
 	
 	bool _stateStart;
 	bool state;
-	float dist1;
+	float dist;
 
 	Vector3 target;
 	
@@ -31,19 +31,19 @@ public class simple_move : MonoBehaviour {
 			if(state == false)
 			{
 				// Distance is measured before the step, so the switch lags one frame.
-				dist1 = Vector3.Distance(transform.position, maxPos);
+				dist = Vector3.Distance(transform.position, maxPos);
 			transform.position = Vector3.Lerp(transform.position, maxPos, Time.deltaTime*speed/2);
 			
 			// 0.2 must stay above zero; the eased approach never reaches the target exactly.
-			if(dist1 < 0.2f)
+			if(dist < 0.2f)
 			{ 
 				state = true;
 			}
 			
 			}else{
-				dist1 = Vector3.Distance(transform.position, minPos);
+				dist = Vector3.Distance(transform.position, minPos);
 			transform.position = Vector3.Lerp(transform.position, minPos, Time.deltaTime*speed/2);
-			if(dist1 < 0.2f)
+			if(dist < 0.2f)
 			{
 				state = false;
 			}
